@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Door005Tourch : MonoBehaviour
+{	
+	/// <summary>
+	/// Stops the torch's particles when the item is released.
+	/// </summary>
+	public void OnRelease(){
+		GetComponent<ParticleSystem> ().Stop ();
+	}
+}
