@@ -4,7 +4,7 @@ using UnityEngine;
 /// Checks whether all four butterflies in the lamp are sitting and the lamp top has been placed,
 /// then opens the door to room 16. Expects butterFly to hold at least four entries.
 /// </summary>
-public class Door015ButterflyController : MonoBehaviour {
+public partial class Door015ButterflyController : MonoBehaviour {
 
 	public Door015Butterfly[] butterFly;
 	public GameObject topLamp;

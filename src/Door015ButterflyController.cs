@@ -1,11 +1,9 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public class Door015ButterflyController : MonoBehaviour
+public partial class Door015ButterflyController : MonoBehaviour
 {
-		private GameManager gameManager;
 		public GameObject butterfly;
-		public RoomController controller;
 		public GameObject door;
 		/// <summary>
 		/// secondList is the required order; entry n is the cell expected at playerList index n,
@@ -15,22 +13,6 @@ public class Door015ButterflyController : MonoBehaviour
 		public List <int> secondList=new List<int> {6,1,2,5,8,10,4,9,3,7};
 		public List <int> playerList=new List<int> {0};
 		
-	void Start ()
-	{
-		gameManager = GameObject.FindGameObjectWithTag ("GameManager").GetComponent<GameManager> ();
-	}
-
-	public void Tutorial ()
-	{
-		// Hint state is the last value added, 0 for a fresh list, capped at 10 once more than ten
-		// entries exist.
-		if(playerList.Count<=10){
-		controller.tutorialAnimator.SetInteger ("State", playerList [playerList.Count - 1]);
-		}else{
-		controller.tutorialAnimator.SetInteger ("State",10);
-		}
-	}
-
 	public void ButtClickedOnLamp (string bCell)
 	{
 		// An empty cell string adds 0, which never matches secondList and so always resets.
@@ -78,7 +60,7 @@ public class Door015ButterflyController : MonoBehaviour
 // ten and the last entry matches. Earlier entries are not checked again here.
 if(playerList.Count>10||playerList[playerList.Count-1]!=secondList[playerList.Count-1] ){
 				Invoke("Delay",0.01f);
-			} else if (playerList.Count - 1 == 0) {
+			} else if (playerList.Count < 10) {
 			}else
 		{
 				controller.tutorialAnimator.SetInteger("State",10);

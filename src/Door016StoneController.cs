@@ -98,7 +98,8 @@ public class Door016StoneController : MonoBehaviour {
 			}
 		}
 		// Очередной кадр обучения
-		controller.tutorialAnimator.SetInteger("State", int.Parse(validValue1.Substring(currentValue.Length, 1)));
+		if (currentValue.Length < validValue1.Length)
+			controller.tutorialAnimator.SetInteger("State", int.Parse(validValue1.Substring(currentValue.Length, 1)));
 	}
 
 	/// <summary>

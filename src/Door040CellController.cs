@@ -189,7 +189,7 @@ public class Door040CellController : MonoBehaviour
 				LeanTween.cancel(touch);
 				touch.SetActive(false);
 			}
-			else if (id == a[q-1]) {
+			else if (q <= a.Length && id == a[q-1]) {
 				// The hint advances only while every earlier move matched. Otherwise it points at
 				// the reset button.
 				if (q == w++)

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// One inventory cell, named "Cell01", "Cell02", …; holds at most one item.
+/// </summary>
+public class InventoryCell : MonoBehaviour
+{
+	public InventoryController inventory;
+	public PickedItem item;
+
+	// Takes the item out of the cell; a used item (destroy) is destroyed, else it is left to its room.
+	public void ExtractItem(bool destroy = false)
+	{
+		PickedItem extracted = item;
+		item = null;
+		if (extracted == null)
+			return;
+		if (inventory.GetActiveItem() == extracted)
+			inventory.SetActiveItem(null);
+		if (destroy)
+			Destroy(extracted.gameObject);
+	}
+
+	internal void PutItem(PickedItem newItem)
+	{
+		item = newItem;
+		newItem.transform.parent = transform;
+		newItem.transform.localPosition = Vector3.zero;
+	}
+}

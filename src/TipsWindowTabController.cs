@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// A tab of the tips window.
+/// </summary>
+public class TipsWindowTabController : MonoBehaviour
+{
+}
