@@ -45,9 +45,9 @@ public class tk2dUIItem : MonoBehaviour
 		if (sendMessageTarget && !string.IsNullOrEmpty(methodName)) sendMessageTarget.SendMessage(methodName, this);
 	}
 
-	internal void Down() { Raise(OnDown, SendMessageOnDownMethodName); }
-	internal void Release() { Raise(OnRelease, SendMessageOnReleaseMethodName); }
-	internal void Click() { Raise(OnClick, SendMessageOnClickMethodName); }
+	internal void RaiseDown() { Raise(OnDown, SendMessageOnDownMethodName); }
+	internal void RaiseRelease() { Raise(OnRelease, SendMessageOnReleaseMethodName); }
+	internal void RaiseClick() { Raise(OnClick, SendMessageOnClickMethodName); }
 }
 
 public class tk2dUIManager : MonoBehaviour
@@ -86,7 +86,7 @@ public class tk2dUIManager : MonoBehaviour
 		if (!item.Reachable) return false;
 		Instance.pressed = item;
 		item.Touch = new tk2dUITouch { position = position };
-		item.Down();
+		item.RaiseDown();
 		return true;
 	}
 
@@ -103,8 +103,8 @@ public class tk2dUIManager : MonoBehaviour
 		var item = Instance.pressed;
 		if (item == null) return;
 		Instance.pressed = null;
-		item.Release();
-		if (overItem && item.Reachable) item.Click();
+		item.RaiseRelease();
+		if (overItem && item.Reachable) item.RaiseClick();
 	}
 
 	/// <summary>HOST: a tap, press and release on the item.</summary>
