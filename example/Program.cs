@@ -24,5 +24,6 @@ GameScene.Tap("LevelsButton");
 Host.Run(1f);
 var unlocked = string.Join(", ", GameScene.Find("LevelsContent").transform.Cast<Transform>()
 	.Select(b => b.GetComponent<MenuLevelButton>().label.text).Where(text => text != "@"));
-Console.WriteLine("Levels menu at local x " + gameManager.menuController.levelsMenuGroup.transform.localPosition.x + "; unlocked rooms: " + unlocked);
+// The grid is built when the scene starts, so it shows the progress saved before then.
+Console.WriteLine("Levels menu at local x " + gameManager.menuController.levelsMenuGroup.transform.localPosition.x + "; unlocked level buttons: " + (unlocked == "" ? "none" : unlocked));
 Console.WriteLine(Host.Errors.Count == 0 ? "No script errors." : Host.Errors.Count + " script errors.");
