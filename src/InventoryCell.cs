@@ -26,5 +26,9 @@ public class InventoryCell : MonoBehaviour
 		item = newItem;
 		newItem.transform.parent = transform;
 		newItem.transform.localPosition = Vector3.zero;
+		// An item in a cell is tapped to select it, even one whose room turned its collider off.
+		Collider collider = newItem.GetComponent<Collider>();
+		if (collider != null)
+			collider.enabled = true;
 	}
 }
