@@ -19,6 +19,9 @@ public class InventoryCell : MonoBehaviour
 			inventory.SetActiveItem(null);
 		if (destroy)
 			Destroy(extracted.gameObject);
+		else if (extracted.GetComponent<Collider>() != null)
+			// Out of the inventory it can't be tapped until its room turns the collider back on.
+			extracted.GetComponent<Collider>().enabled = false;
 	}
 
 	internal void PutItem(PickedItem newItem)
