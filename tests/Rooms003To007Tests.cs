@@ -3,6 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 using static GameScene;
+using static RoomTest;
 
 public class Rooms003To007Tests
 {
@@ -64,7 +65,7 @@ public class Rooms003To007Tests
 		Assert.Equal(0, Hint());
 		Host.Frame();
 		Assert.True(Find("Axe") == null);
-		AssertOpened(gm, 5);
+		AssertOpened(4);
 	}
 
 	static RoomController BuildRoom005()
@@ -113,7 +114,7 @@ public class Rooms003To007Tests
 		Assert.Equal(-1.7f, Find("Gate").transform.localPosition.y, 3);
 		Assert.Equal(new Vector3(0.4f, 0, -3), Find("SwitchLevel").transform.localPosition);
 		Assert.True(Find("Torch") == null);
-		AssertOpened(gm, 6);
+		AssertOpened(5);
 	}
 
 	static RoomController BuildRoom006()
@@ -165,7 +166,7 @@ public class Rooms003To007Tests
 		Assert.False(Tap("Handle"));
 		Assert.Equal(0, Hint());
 		Assert.Equal(new Vector3(0.35f, -0.35f, -1), Find("SwitchLevel").transform.localPosition);
-		AssertOpened(gm, 7);
+		AssertOpened(6);
 	}
 
 	// The symbols' collection: the digits "1".."9","0" have ids 4..13, so ids 10, 6, 12 are "7", "3", "9".
@@ -222,27 +223,8 @@ public class Rooms003To007Tests
 		Assert.Equal(0, Hint());
 		Assert.Equal(new[] { 10, 6, 12, 10 }, Enumerable.Range(1, 4).Select(i => Get<tk2dSprite>("Mark" + i).spriteId));
 		Assert.False(Tap("Blank"));
-		AssertOpened(gm, 8);
+		AssertOpened(7);
 		Assert.Equal(5f, Find("Blank").transform.localPosition.y, 3);
 	}
 
-	static int Hint()
-	{
-		return Room().GetComponent<RoomController>().tutorialAnimator.GetInteger("State");
-	}
-
-	static void Taps(string name, int times)
-	{
-		for (int i = 0; i < times; i++) Assert.True(Tap(name));
-	}
-
-	static void AssertOpened(GameManager gm, int next)
-	{
-		Host.Run(1.1f);
-		Assert.False(Find("Door").activeSelf);
-		Assert.Equal(0, gm.GetDoorState());
-		Assert.Equal(next, PlayerPrefs.GetInt("LastOpenedRoomID", 1));
-		Assert.Equal(1, PlayerPrefs.GetInt("Room" + next.ToString("D3") + "State", 0));
-		Assert.Empty(Host.Errors);
-	}
 }

@@ -2,33 +2,10 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 using static GameScene;
+using static RoomTest;
 
 public class Rooms008To012Tests
 {
-	static int Hint()
-	{
-		return Room().GetComponent<RoomController>().tutorialAnimator.GetInteger("State");
-	}
-
-	// Taps the object n times, waiting after each tap for its move to end.
-	static void Taps(string name, int n, float wait)
-	{
-		for (int i = 0; i < n; i++)
-		{
-			Assert.True(Tap(name));
-			Host.Run(wait);
-		}
-	}
-
-	static void AssertOpened(int n)
-	{
-		Host.Run(1.1f);
-		Assert.False(Find("Door").activeSelf);
-		Assert.Equal(n + 1, PlayerPrefs.GetInt("LastOpenedRoomID", 1));
-		Assert.Equal(1, PlayerPrefs.GetInt("Room" + (n + 1).ToString("D3") + "State", 0));
-		Assert.Empty(Host.Errors);
-	}
-
 	// Room 8: four levers, each raising or lowering some of four steps; the door opens when all are up.
 	static RoomController BuildRoom008()
 	{

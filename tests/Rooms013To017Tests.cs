@@ -1,6 +1,7 @@
 using UnityEngine;
 using Xunit;
 using static GameScene;
+using static RoomTest;
 
 public class Rooms013To017Tests
 {
@@ -41,7 +42,7 @@ public class Rooms013To017Tests
 		Assert.Equal(0f, Find("Disk2").transform.eulerAngles.z);
 		Assert.Equal(0, Hint());
 		Host.Run(0.5f);
-		Opened(13);
+		AssertOpened(13);
 	}
 
 	[Fact]
@@ -108,7 +109,7 @@ public class Rooms013To017Tests
 		Use("PaddleItem", "Boat");
 		Assert.True(Find("BoatPaddle").activeSelf);
 		Assert.Equal(-2f, Find("SwitchLevel").transform.localPosition.z);
-		Opened(14);
+		AssertOpened(14);
 	}
 
 	[Fact]
@@ -139,7 +140,7 @@ public class Rooms013To017Tests
 		Assert.True(Tap("Lamp"));
 		Assert.True(Find("LampTop").activeSelf);
 		Assert.Equal(-2f, Find("SwitchLevel").transform.localPosition.z);
-		Opened(15);
+		AssertOpened(15);
 	}
 
 	[Fact]
@@ -159,7 +160,7 @@ public class Rooms013To017Tests
 		Assert.Equal(0, Manager.GetDoorState());
 		lamp.SendMessage("ButtClickedOnLamp", "07");
 		Assert.Equal(10, Hint());
-		Opened(15);
+		AssertOpened(15);
 	}
 
 	[Fact]
@@ -198,7 +199,7 @@ public class Rooms013To017Tests
 		// The rest of ClickStone ran on the opening tap.
 		Assert.Equal(1, Get<Door016Stone>("Stone3").switcher);
 		Assert.False(Tap("Stone1"));
-		Opened(16);
+		AssertOpened(16);
 	}
 
 	[Fact]
@@ -256,7 +257,7 @@ public class Rooms013To017Tests
 		Host.Run(1f);
 		Assert.Equal(1f, Get<tk2dSprite>("Shiny").color.a);
 		Assert.Equal(-3f, Find("SwitchLevel").transform.localPosition.z);
-		Opened(17);
+		AssertOpened(17);
 	}
 
 	// Room 15: four butterflies to drag into the lamp; the crow drops the lamp's top.
@@ -306,18 +307,4 @@ public class Rooms013To017Tests
 		return go;
 	}
 
-	static int Hint()
-	{
-		return Room().GetComponent<RoomController>().tutorialAnimator.GetInteger("State");
-	}
-
-	static void Opened(int n)
-	{
-		Assert.NotEqual(0, Manager.GetDoorState());
-		Host.Run(1.1f);
-		Assert.False(Find("Door").activeSelf);
-		Assert.Equal(n + 1, PlayerPrefs.GetInt("LastOpenedRoomID", 1));
-		Assert.Equal(1, PlayerPrefs.GetInt("Room" + (n + 1).ToString("D3") + "State", 0));
-		Assert.Empty(Host.Errors);
-	}
 }

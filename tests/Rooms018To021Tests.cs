@@ -2,31 +2,13 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 using static GameScene;
+using static RoomTest;
 
 public class Rooms018To021Tests
 {
 	static T Add<T>(GameObject parent, string name, float x = 0, float y = 0) where T : Component, new()
 	{
 		return Obj(name, parent, x, y).AddComponent<T>();
-	}
-
-	static int Hint()
-	{
-		return Room().GetComponent<RoomController>().tutorialAnimator.GetInteger("State");
-	}
-
-	static void Taps(string name, int times)
-	{
-		for (int i = 0; i < times; i++) Assert.True(Tap(name));
-	}
-
-	static void AssertOpened(int n)
-	{
-		Host.Run(1.1f);
-		Assert.False(Find("Door").activeSelf);
-		Assert.Equal(n + 1, PlayerPrefs.GetInt("LastOpenedRoomID", 1));
-		Assert.Equal(1, PlayerPrefs.GetInt("Room" + (n + 1).ToString("D3") + "State", 0));
-		Assert.Empty(Host.Errors);
 	}
 
 	// Room 18: two sliding locks of three digit wheels; a tap on a hidden lock slides it out, on the shown one back.

@@ -2,6 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 using static GameScene;
+using static RoomTest;
 
 public class Rooms022To026Tests
 {
@@ -323,24 +324,4 @@ public class Rooms022To026Tests
 		return item;
 	}
 
-	static void Taps(string name, int times)
-	{
-		for (int i = 0; i < times; i++)
-			Assert.True(Tap(name));
-	}
-
-	static int Hint()
-	{
-		return Room().GetComponent<RoomController>().tutorialAnimator.GetInteger("State");
-	}
-
-	static void AssertOpened(int n)
-	{
-		Assert.NotEqual(0, Manager.GetDoorState());
-		Host.Run(1.1f);
-		Assert.False(Find("Door").activeSelf);
-		Assert.Equal(n + 1, PlayerPrefs.GetInt("LastOpenedRoomID", 1));
-		Assert.Equal(1, PlayerPrefs.GetInt($"Room{n + 1:D3}State", 0));
-		Assert.Empty(Host.Errors);
-	}
 }

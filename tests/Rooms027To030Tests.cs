@@ -2,31 +2,16 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 using static GameScene;
+using static RoomTest;
 
 public class Rooms027To030Tests
 {
-	static int Hint()
-	{
-		return Room().GetComponent<RoomController>().tutorialAnimator.GetInteger("State");
-	}
-
 	static GameObject Part(string name, GameObject parent, string onClick = null, GameObject target = null)
 	{
 		var go = Obj(name, parent);
 		Sprite(go, name);
 		if (onClick != null) Button(go, onClick, target: target);
 		return go;
-	}
-
-	// The door was opened just now: it fades out, and the next room is unlocked.
-	static void AssertOpened(int next)
-	{
-		Assert.NotEqual(0, Manager.GetDoorState());
-		Host.Run(1.1f);
-		Assert.False(Find("Door").activeSelf);
-		Assert.Equal(next, PlayerPrefs.GetInt("LastOpenedRoomID", 1));
-		Assert.Equal(1, PlayerPrefs.GetInt("Room" + next.ToString("D3") + "State", 0));
-		Assert.Empty(Host.Errors);
 	}
 
 	static RoomController BuildRoom027()
@@ -102,7 +87,7 @@ public class Rooms027To030Tests
 		Assert.True(Tap("Key"));
 		Assert.True(Use("Key", "Lock"));
 		Host.Run(0.55f);
-		AssertOpened(28);
+		AssertOpened(27);
 	}
 
 	static RoomController BuildRoom028()
@@ -188,7 +173,7 @@ public class Rooms027To030Tests
 		Assert.Equal(9, Hint());
 		Assert.True(Tap("Key"));
 		Assert.True(Use("Key", "Door"));
-		AssertOpened(29);
+		AssertOpened(28);
 	}
 
 	[Fact]
@@ -230,7 +215,7 @@ public class Rooms027To030Tests
 		Assert.Equal(14, Get<tk2dSprite>("Seal2").spriteId);
 		Assert.False(Tap("Seal1"));
 		Host.Run(1.05f);
-		AssertOpened(30);
+		AssertOpened(29);
 	}
 
 	[Fact]
@@ -269,6 +254,6 @@ public class Rooms027To030Tests
 		Assert.Equal(4, Hint());
 		Assert.True(Tap("Key"));
 		Assert.True(Use("Key", "Lock"));
-		AssertOpened(31);
+		AssertOpened(30);
 	}
 }

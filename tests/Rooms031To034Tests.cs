@@ -2,6 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 using static GameScene;
+using static RoomTest;
 
 public class Rooms031To034Tests
 {
@@ -270,11 +271,6 @@ public class Rooms031To034Tests
 		AssertOpened(34);
 	}
 
-	static int Hint()
-	{
-		return Room().GetComponent<RoomController>().tutorialAnimator.GetInteger("State");
-	}
-
 	static void Raise(int knob)
 	{
 		var name = "Knob" + knob;
@@ -289,17 +285,4 @@ public class Rooms031To034Tests
 		Host.Run(0.6f);
 	}
 
-	static void Taps(string name, int count)
-	{
-		for (int i = 0; i < count; i++) Assert.True(Tap(name));
-	}
-
-	static void AssertOpened(int n)
-	{
-		Host.Run(1.1f);
-		Assert.False(Find("Door").activeSelf);
-		Assert.Equal(n + 1, PlayerPrefs.GetInt("LastOpenedRoomID", 1));
-		Assert.Equal(1, PlayerPrefs.GetInt($"Room{n + 1:D3}State", 0));
-		Assert.Empty(Host.Errors);
-	}
 }

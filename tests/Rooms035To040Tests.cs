@@ -2,33 +2,10 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 using static GameScene;
+using static RoomTest;
 
 public class Rooms035To040Tests
 {
-	static int Hint()
-	{
-		return Get<Animator>("Tutorial").GetInteger("State");
-	}
-
-	static void Saved(int next)
-	{
-		Assert.Equal(next, PlayerPrefs.GetInt("LastOpenedRoomID", 1));
-		Assert.Equal(1, PlayerPrefs.GetInt("Room" + next.ToString("D3") + "State", 0));
-		Assert.Empty(Host.Errors);
-	}
-
-	static void DoorOpened(int next)
-	{
-		Host.Run(1.1f);
-		Assert.False(Find("Door").activeSelf);
-		Saved(next);
-	}
-
-	static void Taps(string name, int count)
-	{
-		for (int i = 0; i < count; i++) Assert.True(Tap(name));
-	}
-
 	[Fact]
 	public void Room35BallPlacedAndTiltedIntoTheEndPortal()
 	{
@@ -80,7 +57,7 @@ public class Rooms035To040Tests
 		Host.Trigger(Find("EndPortal"), collider);
 		Host.Run(0.6f);
 		Assert.False(Find("MazeBall").activeSelf);
-		DoorOpened(36);
+		AssertOpened(35);
 	}
 
 	[Fact]
@@ -150,7 +127,7 @@ public class Rooms035To040Tests
 		Assert.False(Tap("Button1"));
 		Host.Run(1.1f);
 		Assert.Equal(1, Get<tk2dSprite>("Locker").spriteId);
-		DoorOpened(37);
+		AssertOpened(36);
 	}
 
 	[Fact]
@@ -207,7 +184,7 @@ public class Rooms035To040Tests
 		Assert.True(Tap("Key"));
 		Assert.True(Use("Key", "Door"));
 		Assert.Equal(0, Hint());
-		DoorOpened(38);
+		AssertOpened(37);
 	}
 
 	[Fact]
@@ -259,7 +236,7 @@ public class Rooms035To040Tests
 		Assert.False(Get<Collider>("Ball").enabled);
 		Assert.False(Tap("Number3"));
 		Host.Run(1.1f);
-		DoorOpened(39);
+		AssertOpened(38);
 	}
 
 	static void Sweep(float y, int frames)
@@ -298,7 +275,7 @@ public class Rooms035To040Tests
 		Assert.True(hp.isDeath);
 		Assert.False(Get<Collider>("Goblin").enabled);
 		Assert.False(Find("Head").activeSelf);
-		DoorOpened(40);
+		AssertOpened(39);
 	}
 
 	static void Swipe(string tile, float dx, float dy)
