@@ -19,9 +19,9 @@ public class InventoryCell : MonoBehaviour
 			inventory.SetActiveItem(null);
 		if (destroy)
 			Destroy(extracted.gameObject);
-		else if (extracted.GetComponent<Collider>() != null)
+		else
 			// Out of the inventory it can't be tapped until its room turns the collider back on.
-			extracted.GetComponent<Collider>().enabled = false;
+			SetTappable(extracted, false);
 	}
 
 	internal void PutItem(PickedItem newItem)
@@ -30,8 +30,13 @@ public class InventoryCell : MonoBehaviour
 		newItem.transform.parent = transform;
 		newItem.transform.localPosition = Vector3.zero;
 		// An item in a cell is tapped to select it, even one whose room turned its collider off.
-		Collider collider = newItem.GetComponent<Collider>();
+		SetTappable(newItem, true);
+	}
+
+	private static void SetTappable(PickedItem target, bool tappable)
+	{
+		Collider collider = target.GetComponent<Collider>();
 		if (collider != null)
-			collider.enabled = true;
+			collider.enabled = tappable;
 	}
 }

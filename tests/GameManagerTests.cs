@@ -49,7 +49,7 @@ public class GameManagerTests
 	{
 		var gm = BuildMain();
 		Play(Room(4));
-		gm.GetComponent<GameManager>().CallOnDoorClosed();
+		gm.CallOnDoorClosed();
 		Assert.NotEqual(0, gm.GetDoorState());
 		// Menus act only at 0.
 		Assert.True(Tap("LevelsButton"));
