@@ -36,7 +36,7 @@ public static class GameScene
 		return sprite;
 	}
 
-	/// <summary>The main scene: the GameManager with its menus, inventory and share button, and the RoomButton prefab.</summary>
+	/// <summary>The main scene: the GameManager with its menus, inventory, share and menu buttons, and the RoomButton prefab.</summary>
 	public static GameManager BuildMain(int cells = 6)
 	{
 		Host.Reset();
@@ -80,6 +80,8 @@ public static class GameScene
 		var balance = Obj("Balance", menu.mainMenuGroup, 2, 2).AddComponent<BalanceController>();
 		balance.label = balance.gameObject.AddComponent<tk2dTextMesh>();
 		share.balanceControllers = new[] { balance };
+		// Seen in the rooms: back to the main menu.
+		Button(Obj("MenuButton", root, -2.5f, 4.5f), "ShowMainMenu", target: menuObj);
 
 		var button = Obj("RoomButton");
 		var levelButton = button.AddComponent<MenuLevelButton>();
@@ -92,13 +94,15 @@ public static class GameScene
 		return Manager;
 	}
 
-	/// <summary>A room prefab's root: tagged "RoomController" at local (0, 1, 0), with its hint animator and door.</summary>
+	/// <summary>A room prefab's root: tagged "RoomController" at local (0, 1, 0), with its hint animator, door and the
+	/// level-switch region behind the door, whose tap is RoomController.SwitchLevel.</summary>
 	public static RoomController Room(int id)
 	{
 		var root = Obj("Door" + id.ToString("D3"), null, 0, 1);
 		root.tag = "RoomController";
 		var room = root.AddComponent<RoomController>();
 		room.tutorialAnimator = Obj("Tutorial", root, 5, 0).AddComponent<Animator>();
+		Button(Obj("SwitchLevelRegion", root), "SwitchLevel", target: root);
 		var door = Obj("Door", root, 0, 0);
 		Sprite(door, "Door");
 		room.door = door.AddComponent<DoorBaseControl>();

@@ -45,6 +45,35 @@ public class GameManagerTests
 	}
 
 	[Fact]
+	public void DoorwayLeadsToTheNextRoomOnlyOnceTheDoorHasFaded()
+	{
+		var gm = BuildMain();
+		Resources.Register("Doors/Door004", Room(4).gameObject);
+		var room = BuildRoom003();
+		Item("Axe", room.gameObject);
+		var first = Play(room);
+		Assert.True(Tap("Axe"));
+		var axe = Find("Axe");
+
+		// The door still stands in front of the doorway.
+		Assert.True(Tap("SwitchLevelRegion"));
+		Host.Frame();
+		Assert.Equal(3, gm.GetActiveRoomId());
+
+		Drag("Wood", new Vector2(-1f, 1.2f));
+		Tap("Door");
+		Host.Run(1.1f);
+		Assert.True(Tap("SwitchLevelRegion"));
+		Host.Frame();
+		Assert.True(first == null);
+		Assert.Equal("Door004", Room().name);
+		Assert.Equal(4, gm.GetActiveRoomId());
+		Assert.True(axe == null);
+		Assert.Null(gm.GetInventoryController().cells[0].item);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
 	public void DoorStateIsBusyOnlyWhileTheDoorFades()
 	{
 		var gm = BuildMain();

@@ -68,6 +68,24 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void MenuButtonBringsTheMainMenuBackFromARoom()
+	{
+		BuildMain();
+		Resources.Register("Doors/Door003", BuildRoom003().gameObject);
+		PlayerPrefs.SetInt("LastOpenedRoomID", 3);
+		Host.Frame();
+		Tap("ContinueButton");
+		Host.Run(0.7f);
+		Assert.Equal(6f, Find("MainMenu").transform.localPosition.y, 3);
+
+		Assert.True(Tap("MenuButton"));
+		Host.Run(0.8f);
+		Assert.Equal(-0.6f, Find("MainMenu").transform.localPosition.y, 3);
+		Assert.Equal(10f, Find("LevelsMenu").transform.localPosition.x, 3);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
 	public void GuideLinkLogsTheTapAndOpensTheWalkthrough()
 	{
 		BuildMain();

@@ -75,7 +75,7 @@ public class Rooms003To007Tests
 		Button(gate, "ClosedDoor", colliderOn: false);
 		var door = gate.AddComponent<Door005Door>();
 		door.controller = room;
-		door.switchLevelRegion = Obj("SwitchLevel", room.gameObject, 0.4f, 0);
+		door.switchLevelRegion = Find(room.gameObject, "SwitchLevelRegion");
 		var dogObj = Obj("Dog", room.gameObject, -1, -1);
 		Button(dogObj, "ClickDog");
 		var dog = dogObj.AddComponent<Door005Dog>();
@@ -112,7 +112,7 @@ public class Rooms003To007Tests
 		Assert.Equal(0, Hint());
 		Host.Run(0.5f);
 		Assert.Equal(-1.7f, Find("Gate").transform.localPosition.y, 3);
-		Assert.Equal(new Vector3(0.4f, 0, -3), Find("SwitchLevel").transform.localPosition);
+		Assert.Equal(new Vector3(0.4f, 0, -3), Find("SwitchLevelRegion").transform.localPosition);
 		Assert.True(Find("Torch") == null);
 		AssertOpened(5);
 	}
@@ -125,7 +125,7 @@ public class Rooms003To007Tests
 		var handler = handle.AddComponent<Door006Handler>();
 		handler.controller = room;
 		handler.lift = Obj("Lift", room.gameObject, 0.35f, 1.5f);
-		handler.switchLevelRegion = Obj("SwitchLevel", room.gameObject, 0.35f, 5);
+		handler.switchLevelRegion = Find(room.gameObject, "SwitchLevelRegion");
 		return room;
 	}
 
@@ -165,7 +165,7 @@ public class Rooms003To007Tests
 		Assert.True(lift.localPosition.y <= 0.7f);
 		Assert.False(Tap("Handle"));
 		Assert.Equal(0, Hint());
-		Assert.Equal(new Vector3(0.35f, -0.35f, -1), Find("SwitchLevel").transform.localPosition);
+		Assert.Equal(new Vector3(0.35f, -0.35f, -1), Find("SwitchLevelRegion").transform.localPosition);
 		AssertOpened(6);
 	}
 

@@ -13,7 +13,7 @@ public class Rooms008To012Tests
 		var r = room.gameObject;
 		var check = Obj("Steps", r).AddComponent<Door008CheckStep>();
 		check.controller = room;
-		check.switchLevelregion = Obj("SwitchLevelRegion", r);
+		check.switchLevelregion = Find(r, "SwitchLevelRegion");
 		check.steps = new Door008Step[4];
 		for (int i = 0; i < 4; i++)
 		{
@@ -194,7 +194,7 @@ public class Rooms008To012Tests
 		Button(manObj, "TakeMug");
 		var man = manObj.AddComponent<Door010Man>();
 		man.controller = room;
-		man.switchLevelRegion = Obj("SwitchLevelRegion", r);
+		man.switchLevelRegion = Find(r, "SwitchLevelRegion");
 		man.bonfire = Obj("Bonfire", r, 1, -1);
 		man.bonfire.SetActive(false);
 		man.manSleep = Obj("ManSleep", r, 1, 0);
@@ -259,7 +259,7 @@ public class Rooms008To012Tests
 		var r = room.gameObject;
 		var c = Obj("Stones", r).AddComponent<Door011StoneController>();
 		c.controller = room;
-		c.switchLevelregion = Obj("SwitchLevelRegion", r);
+		c.switchLevelregion = Find(r, "SwitchLevelRegion");
 		c.rock = Obj("Rock", r, 0, -1);
 		c.bush = Obj("Bush", r, 0, 0);
 		c.touch = Obj("Touch", r, -0.45f, -1.2f);
@@ -306,7 +306,7 @@ public class Rooms008To012Tests
 		var room = Room(12);
 		var c = Obj("Stakes", room.gameObject).AddComponent<Door012StakeController>();
 		c.controller = room;
-		c.switchLevelregion = Obj("SwitchLevelRegion", room.gameObject);
+		c.switchLevelregion = Find(room.gameObject, "SwitchLevelRegion");
 		c.stakes = new Door012Stake[5];
 		for (int i = 0; i < 5; i++)
 		{

@@ -83,7 +83,7 @@ public class Rooms013To017Tests
 		var sail = boat.AddComponent<Door014Boat>();
 		sail.controller = room;
 		sail.boatPaddle = Hidden("BoatPaddle", boat);
-		sail.switchLevelRegion = Obj("SwitchLevel", root);
+		sail.switchLevelRegion = Find(root, "SwitchLevelRegion");
 		Play(room);
 
 		Assert.True(Tap("Knife"));
@@ -108,7 +108,7 @@ public class Rooms013To017Tests
 		Assert.True(Tap("PaddleItem"));
 		Use("PaddleItem", "Boat");
 		Assert.True(Find("BoatPaddle").activeSelf);
-		Assert.Equal(-2f, Find("SwitchLevel").transform.localPosition.z);
+		Assert.Equal(-2f, Find("SwitchLevelRegion").transform.localPosition.z);
 		AssertOpened(14);
 	}
 
@@ -139,7 +139,7 @@ public class Rooms013To017Tests
 		Assert.Equal(1f, Get<tk2dSprite>("Glow").color.a, 3);
 		Assert.True(Tap("Lamp"));
 		Assert.True(Find("LampTop").activeSelf);
-		Assert.Equal(-2f, Find("SwitchLevel").transform.localPosition.z);
+		Assert.Equal(-2f, Find("SwitchLevelRegion").transform.localPosition.z);
 		AssertOpened(15);
 	}
 
@@ -173,7 +173,7 @@ public class Rooms013To017Tests
 		stones.validValue = "12";
 		stones.validValue1 = "1243";
 		stones.validValue2 = "1231";
-		stones.switchLevelRegion = Obj("SwitchLevel", room.gameObject);
+		stones.switchLevelRegion = Find(room.gameObject, "SwitchLevelRegion");
 		stones.stones = new Door016Stone[4];
 		for (int i = 0; i < 4; i++)
 		{
@@ -212,7 +212,7 @@ public class Rooms013To017Tests
 		var parts = amulet.AddComponent<Door017PartsController>();
 		parts.controller = room;
 		parts.shiny = Faded("Shiny", amulet);
-		parts.switchLevelRegion = Obj("SwitchLevel", root);
+		parts.switchLevelRegion = Find(root, "SwitchLevelRegion");
 		parts.parts = new GameObject[5];
 		for (int i = 0; i < 5; i++)
 		{
@@ -256,7 +256,7 @@ public class Rooms013To017Tests
 		Assert.False(Find("Part4").activeSelf);
 		Host.Run(1f);
 		Assert.Equal(1f, Get<tk2dSprite>("Shiny").color.a);
-		Assert.Equal(-3f, Find("SwitchLevel").transform.localPosition.z);
+		Assert.Equal(-3f, Find("SwitchLevelRegion").transform.localPosition.z);
 		AssertOpened(17);
 	}
 
@@ -272,7 +272,7 @@ public class Rooms013To017Tests
 		butterflies.controller = room;
 		butterflies.glow = Faded("Glow", lamp);
 		butterflies.topLamp = Hidden("LampTop", lamp);
-		butterflies.switchLevelRegion = Obj("SwitchLevel", root);
+		butterflies.switchLevelRegion = Find(root, "SwitchLevelRegion");
 		butterflies.lampItem = Item("TopLamp", root, x: 2, y: 2).gameObject;
 		var crow = Obj("Crow", root, 2, 2);
 		Button(crow, "ClickCrow");

@@ -117,7 +117,7 @@ public class Rooms018To021Tests
 		lk.lever.SetActive(false);
 		Sprite(lk.bridgeClosed = Obj("BridgeClosed", r, 0, -2), "BridgeClosed");
 		Sprite(lk.bridgeOpen = Obj("BridgeOpen", r, 0, -2), "BridgeOpen").color = new Color(1, 1, 1, 0);
-		lk.switchLevelRegion = Obj("SwitchLevelRegion", r, 0, -3);
+		lk.switchLevelRegion = Find(r, "SwitchLevelRegion");
 		return room;
 	}
 
