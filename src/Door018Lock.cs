@@ -57,7 +57,7 @@ public class Door018Lock : MonoBehaviour {
 
 	/// <summary>
 	/// Digits stay disabled once hidden. The other locks' colliders come back only after the slide
-	/// ends.
+	/// ends, and only while the code is unsolved.
 	/// </summary>
 	public void HideLock() {
 		// Если дверь открыта
@@ -87,7 +87,7 @@ public class Door018Lock : MonoBehaviour {
 				lockController.isShow = false;
 				// Включаем коллайдеры замка
 				foreach (GameObject lo in locks) {
-					lo.GetComponent<Collider>().enabled = true;
+					lo.GetComponent<Collider>().enabled = lockController.enabled;
 				}
 			});
 		}

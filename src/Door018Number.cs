@@ -14,60 +14,60 @@ public class Door018Number : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The sprite shown is the current value, and only then is switcher advanced. switcher is
-	/// therefore one ahead of the sprite (9 wraps to 0), and CheckCode compares the advanced value.
+	/// switcher is advanced (9 wraps to 0) and then shown, so the sprite is the value CheckCode
+	/// compares.
 	/// </summary>
 	public void ChangeNumber() {
 		AudioSource.PlayClipAtPoint(gameManager.sndClick2, Vector3.zero);
 		switch (switcher) {
 			case 0:
-			gameObject.GetComponent<tk2dSprite>().SetSprite(switcher.ToString());
 			switcher++;
+			gameObject.GetComponent<tk2dSprite>().SetSprite(switcher.ToString());
 			break;
 
 			case 1:
-			gameObject.GetComponent<tk2dSprite>().SetSprite(switcher.ToString());
 			switcher++;
+			gameObject.GetComponent<tk2dSprite>().SetSprite(switcher.ToString());
 			break;
 
 			case 2:
-			gameObject.GetComponent<tk2dSprite>().SetSprite(switcher.ToString());
 			switcher++;
+			gameObject.GetComponent<tk2dSprite>().SetSprite(switcher.ToString());
 			break;
 
 			case 3:
-			gameObject.GetComponent<tk2dSprite>().SetSprite(switcher.ToString());
 			switcher++;
+			gameObject.GetComponent<tk2dSprite>().SetSprite(switcher.ToString());
 			break;
 
 			case 4:
-			gameObject.GetComponent<tk2dSprite>().SetSprite(switcher.ToString());
 			switcher++;
+			gameObject.GetComponent<tk2dSprite>().SetSprite(switcher.ToString());
 			break;
 
 			case 5:
-			gameObject.GetComponent<tk2dSprite>().SetSprite(switcher.ToString());
 			switcher++;
+			gameObject.GetComponent<tk2dSprite>().SetSprite(switcher.ToString());
 			break;
 
 			case 6:
-			gameObject.GetComponent<tk2dSprite>().SetSprite(switcher.ToString());
 			switcher++;
+			gameObject.GetComponent<tk2dSprite>().SetSprite(switcher.ToString());
 			break;
 
 			case 7:
-			gameObject.GetComponent<tk2dSprite>().SetSprite(switcher.ToString());
 			switcher++;
+			gameObject.GetComponent<tk2dSprite>().SetSprite(switcher.ToString());
 			break;
 
 			case 8:
-			gameObject.GetComponent<tk2dSprite>().SetSprite(switcher.ToString());
 			switcher++;
+			gameObject.GetComponent<tk2dSprite>().SetSprite(switcher.ToString());
 			break;
 
 			case 9:
-			gameObject.GetComponent<tk2dSprite>().SetSprite(switcher.ToString());
 			switcher = 0;
+			gameObject.GetComponent<tk2dSprite>().SetSprite(switcher.ToString());
 			break;
 		}
 		lockController.CheckCode();

@@ -13,9 +13,9 @@ public class Door021Gem : MonoBehaviour {
 	}
 
 	public void ClickGemItem() {
-		// Travel time grows with distance, one second per six world units. Example: a gem 3 units
+		// Travel time grows with distance, one second per six local units. Example: a gem 3 units
 		// away takes 0.5 s.
-		float value = Vector2.Distance((Vector2)gameObject.transform.position, (Vector2)gem) / 6;
+		float value = Vector2.Distance((Vector2)gameObject.transform.localPosition, (Vector2)gem) / 6;
 		AudioSource.PlayClipAtPoint(gameManager.sndClick2, Vector3.zero);
 		controller.tutorialAnimator.SetInteger("State", 0);
 		LeanTween.moveLocal(gameObject, gem, value).setOnComplete(() => {

@@ -126,6 +126,8 @@ public class Door024Lotus : MonoBehaviour {
 	/// Неправильный ввод
 	/// </summary>
 	private void DontRight(){
+		// The lotus waits for the replay too, so a tap cannot start a second demonstration.
+		GetComponent<Collider>().enabled = false;
 		foreach(GameObject i in darckFruit){
 			i.GetComponent<Collider>().enabled = false;
 		}

@@ -99,7 +99,7 @@ public class Door026Move : MonoBehaviour {
 			// keeps one touch from registering several jumps.
 			timer = 0.1f;
 			foreach(Door026Point point in pointsPosition){
-				if(point != currentPoint && Vector2.Distance(point.transform.position,Camera.main.ScreenToWorldPoint(Input.mousePosition))<=0.3f){
+				if(currentPoint != null && point != currentPoint && Vector2.Distance(point.transform.position,Camera.main.ScreenToWorldPoint(Input.mousePosition))<=0.3f){
 					for(int i=0; i<currentPoint.connectionPoints.Length; i++){
 						// A step counts only along a listed connection and while the target still
 						// has visits left in tempCounter.

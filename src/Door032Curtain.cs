@@ -53,7 +53,7 @@ public class Door032Curtain : tk2dUIBaseItemControl
         // Width is capped at 1; below 0.5 the curtain counts as opened and stops taking input.
         if (transform.localScale.x > 1)
         {
-            transform.localScale = new Vector2(1, 1);
+            transform.localScale = new Vector3(1, transform.localScale.y, transform.localScale.z);
         }
         else if (transform.localScale.x < 0.5f)
         {

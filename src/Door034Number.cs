@@ -20,8 +20,15 @@ public class Door034Number : MonoBehaviour {
 
 		AudioSource.PlayClipAtPoint(gameManager.sndClick2, Vector3.zero);
 
-		// The sprite shown is the current value and the counter advances only afterwards, so the
-		// face lags one step behind switcher; the lock checks the advanced value.
+		// Advances first and then shows the new value, so the face is the value the lock checks.
+		// Wraps 9 back to 0, so ten clicks return to the starting digit: starting at 1, shows
+		// 2..9,0,1.
+		if(switcher >= 9){
+			switcher = 0;
+		}else{
+			switcher++;
+		}
+
 		switch(switcher){
 			case 0:
 				gameObject.GetComponent<tk2dSprite>().SetSprite(switcher.ToString());
@@ -53,14 +60,6 @@ public class Door034Number : MonoBehaviour {
 			case 9:
 				gameObject.GetComponent<tk2dSprite>().SetSprite(switcher.ToString());					
 				break;					
-		}
-
-		// Wraps 9 back to 0, so ten clicks return to the starting digit: starting at 1, shows
-		// 1..9,0 then switcher is 1 again.
-		if(switcher >= 9){
-			switcher = 0;
-		}else{
-			switcher++;
 		}
 
 		// Checked after every click so the lock reacts as soon as the last digit matches.

@@ -22,7 +22,7 @@ public class Door035BallItem : MonoBehaviour {
 		// Reparents to the wrapper and resets scale so the item returns to its original place and
 		// size.
 		transform.parent = ballWrapper.transform;
-		transform.localScale = new Vector2(1f, 1f);
+		transform.localScale = new Vector3(1f, 1f, 1f);
 		transform.localPosition = startBallPosition;
 	}
 }

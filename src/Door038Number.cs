@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// One digit wheel of the door 38 lock; shows the current value and then advances.
+/// One digit wheel of the door 38 lock; advances and then shows the new value.
 /// </summary>
 public class Door038Number : MonoBehaviour {
 
@@ -18,6 +18,13 @@ public class Door038Number : MonoBehaviour {
 	public void ChangeNumber(){
 
 		AudioSource.PlayClipAtPoint(gameManager.sndClick2, Vector3.zero);
+
+		// Wraps 9 back to 0 so the wheel cycles through ten values.
+		if(switcher >= 9){
+			switcher = 0;
+		}else{
+			switcher++;
+		}
 
 		switch(switcher){
 			case 0:
@@ -50,13 +57,6 @@ public class Door038Number : MonoBehaviour {
 			case 9:
 				gameObject.GetComponent<tk2dSprite>().SetSprite(switcher.ToString());					
 				break;					
-		}
-
-		// Wraps 9 back to 0 so the wheel cycles through ten values.
-		if(switcher >= 9){
-			switcher = 0;
-		}else{
-			switcher++;
 		}
 
 		lockController.CheckCode();

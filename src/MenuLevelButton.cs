@@ -13,7 +13,7 @@ public class MenuLevelButton : tk2dUIBaseItemControl
     private GameObject sprite;
     public GameObject background;
 
-    private void Start(){gameManager = GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>();}
+    private void Awake(){gameManager = GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>();}
 
     //Подписываемся на события на кнопке при включении объекта в дерево иерархии
     void OnEnable()

@@ -354,13 +354,13 @@ namespace UnityEngine
 			FB.Clear();
 		}
 
-		/// <summary>One frame: new scripts are enabled and started, then Update, due Invokes, tweens and
+		/// <summary>One frame: new scripts are awoken, enabled and started, then Update, due Invokes, tweens and
 		/// destruction, in that order.</summary>
 		public static void Frame(float deltaTime = 1f / 60f)
 		{
 			Time.deltaTime = deltaTime;
 			Time.time += deltaTime;
-			foreach (var mb in Live()) if (!mb.awoken) { mb.awoken = true; if (mb.enabled) Message(mb, "OnEnable"); }
+			foreach (var mb in Live()) if (!mb.awoken) { mb.awoken = true; Message(mb, "Awake"); if (mb.enabled) Message(mb, "OnEnable"); }
 			foreach (var mb in Live()) if (!mb.started && mb.enabled && mb.awoken) { mb.started = true; Message(mb, "Start"); }
 			foreach (var mb in Live()) if (mb.started && mb.enabled) Message(mb, "Update");
 			foreach (var inv in invokes.Where(i => i.due <= Time.time + 1e-4f).ToList())
@@ -409,14 +409,14 @@ namespace UnityEngine
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 		}
 
-		/// <summary>OnEnable or OnDisable for every enabled script under <paramref name="go"/> whose
+		/// <summary>Awake on a first activation, then OnEnable or OnDisable for every enabled script under <paramref name="go"/> whose
 		/// activeInHierarchy just changed.</summary>
 		internal static void ActiveChanged(GameObject go, bool nowActive)
 		{
 			if (go.asset) return;
 			foreach (var mb in go.components.OfType<MonoBehaviour>().ToList())
 			{
-				if (nowActive && !mb.awoken) mb.awoken = true;
+				if (nowActive && !mb.awoken) { mb.awoken = true; Message(mb, "Awake"); }
 				else if (!mb.awoken) continue;
 				if (mb.enabled) Message(mb, nowActive ? "OnEnable" : "OnDisable");
 			}

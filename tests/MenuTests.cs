@@ -43,6 +43,9 @@ public class MenuTests
 		PlayerPrefs.SetInt("Room004State", 1);
 		PlayerPrefs.SetInt("Room041State", 1);
 		Host.Frame();
+		// The grid is hidden and shown again before its buttons have started.
+		Find("LevelsMenu").SetActive(false);
+		Find("LevelsMenu").SetActive(true);
 		Tap("LevelsButton");
 		Host.Run(0.8f);
 		Assert.Equal(0f, Find("LevelsMenu").transform.localPosition.x, 3);

@@ -69,6 +69,7 @@ public class Rooms018To021Tests
 		Taps("LeftLock1", 1);
 		Taps("LeftLock2", 2);
 		Assert.Equal(3, Hint());
+		Assert.Equal(new[] { 6, 2, 3 }, Enumerable.Range(0, 3).Select(i => Get<tk2dSprite>("LeftLock" + i).spriteId));
 		Assert.True(Tap("LeftLock"));
 		Host.Run(1.1f);
 		Assert.Equal(-3f, Find("LeftLock").transform.localPosition.x, 3);

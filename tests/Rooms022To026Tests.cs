@@ -194,6 +194,7 @@ public class Rooms022To026Tests
 		Taps("Digit1", 5);
 		Assert.Equal(4, Hint());
 		Taps("Digit2", 5);
+		Assert.Equal(new[] { 4, 7, 6 }, Enumerable.Range(0, 3).Select(i => Get<tk2dSprite>("Digit" + i).spriteId));
 		Assert.False(Tap("Digit2"));
 		Host.Run(1.1f);
 		AssertOpened(25);
@@ -220,6 +221,14 @@ public class Rooms022To026Tests
 	{
 		BuildMain();
 		Play(BuildRoom026());
+
+		// A press off every point starts no line; a drag onto a point then draws nothing.
+		Input.mousePosition = new Vector3(0, -0.5f, 0);
+		Assert.True(tk2dUIManager.Press(Get<tk2dUIItem>("Page1P0"), Input.mousePosition));
+		Input.mousePosition = Find("Page1P2").transform.position;
+		Host.Run(0.45f);
+		tk2dUIManager.Release();
+		Assert.Empty(Host.Errors);
 
 		// Lifting the finger halfway erases the lines drawn so far.
 		Stroke("Page1", 0, 2, 1);

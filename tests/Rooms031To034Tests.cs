@@ -265,7 +265,7 @@ public class Rooms031To034Tests
 		Taps("Number1", 9);
 		Assert.Equal(4, Hint());
 		Taps("Number2", 5);
-		Assert.Equal(new[] { 7, 9, 5 }, Enumerable.Range(0, 3).Select(i => Get<tk2dSprite>("Number" + i).spriteId));
+		Assert.Equal(new[] { 8, 0, 6 }, Enumerable.Range(0, 3).Select(i => Get<tk2dSprite>("Number" + i).spriteId));
 		Assert.False(Tap("Number0"));
 		Host.Run(1f);
 		AssertOpened(34);

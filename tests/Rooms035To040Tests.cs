@@ -232,7 +232,7 @@ public class Rooms035To040Tests
 		Assert.Equal(4, Hint());
 		Taps("Number3", 2);
 		Assert.Equal(0, Hint());
-		Assert.Equal(new[] { 4, 9, 2 }, new[] { "Number1", "Number2", "Number3" }.Select(n => Get<tk2dSprite>(n).spriteId));
+		Assert.Equal(new[] { 5, 0, 3 }, new[] { "Number1", "Number2", "Number3" }.Select(n => Get<tk2dSprite>(n).spriteId));
 		Assert.False(Get<Collider>("Ball").enabled);
 		Assert.False(Tap("Number3"));
 		Host.Run(1.1f);
