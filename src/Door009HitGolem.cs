@@ -6,7 +6,7 @@ public class Door009HitGolem : MonoBehaviour
 	private GameManager gameManager;
 	public Animator golem;
 	public GameObject golemPile;
-	private int i;
+	private int hits;
 	public GameObject[] objects;
 	public RoomController controller;
 
@@ -22,11 +22,11 @@ public class Door009HitGolem : MonoBehaviour
 			PickedItem item = gameManager.GetInventoryController ().GetActiveItem ();
 
 			if (item != null && item.name.Equals ("Hummer")) {
-				// The third hammer hit (i > 2) destroys the golem; earlier hits play the hurt
+				// The third hammer hit (hits > 2) destroys the golem; earlier hits play the hurt
 				// animation.
-				i++;
+				hits++;
 				AudioSource.PlayClipAtPoint (gameManager.sndBlow, Vector3.zero);
-				if (i > 2) {	
+				if (hits > 2) {	
 					item.stateOnSelect = 4;
 					controller.tutorialAnimator.SetInteger ("State", 2);
 					AudioSource.PlayClipAtPoint (gameManager.sndMonsterDestroy, Vector3.zero);

@@ -11,7 +11,7 @@ public class Door020CellController : MonoBehaviour {
 	private int x;
 	private int y;
 	private int id;
-	private int q;
+	private int moves;
 
 	private GameManager gameManager;
 	public RoomController controller;
@@ -45,12 +45,12 @@ public class Door020CellController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// tempX and tempY are the swipe direction; moves that would leave the 4x4 grid are dropped
+	/// offsetX and offsetY are the swipe direction; moves that would leave the 4x4 grid are dropped
 	/// here.
 	/// </summary>
-	public void CheckCell(int tempX, int tempY) {
-		if (x + tempX >= 0 && x + tempX < FIELD_SIZE && y + tempY >= 0 && y + tempY < FIELD_SIZE) {
-			ExchangeItems(CoordsToId(x + tempX, y + tempY));
+	public void CheckCell(int offsetX, int offsetY) {
+		if (x + offsetX >= 0 && x + offsetX < FIELD_SIZE && y + offsetY >= 0 && y + offsetY < FIELD_SIZE) {
+			ExchangeItems(CoordsToId(x + offsetX, y + offsetY));
 		}
 	}
 
@@ -62,16 +62,15 @@ public class Door020CellController : MonoBehaviour {
 	/// Only moves into an empty cell. Ownership is switched at once, before the tween ends, so a
 	/// second swipe sees the new layout; CheckItems runs only after the half-second move finishes.
 	/// </summary>
-	private void ExchangeItems(int currentCellId) {
-		if (cells[currentCellId].currentElement == null) {
+	private void ExchangeItems(int targetCellId) {
+		if (cells[targetCellId].currentElement == null) {
 			// Tutorial runs before ownership changes, so it compares the cell the tile is leaving.
 			Tutorial();
 			AudioSource.PlayClipAtPoint(gameManager.sndPushToInventory, Vector3.zero);
-			Vector3 temp = cells[currentCellId].transform.position;
-			LeanTween.move(cells[id].currentElement.gameObject, temp, 0.5f).setOnComplete(() => {
+			LeanTween.move(cells[id].currentElement.gameObject, cells[targetCellId].transform.position, 0.5f).setOnComplete(() => {
 				CheckItems();
 			});
-			cells[currentCellId].currentElement = cells[id].currentElement;
+			cells[targetCellId].currentElement = cells[id].currentElement;
 			cells[id].currentElement = null;
 		}
 	}
@@ -132,246 +131,246 @@ public class Door020CellController : MonoBehaviour {
 			LeanTween.cancel(touch);
 			touch.transform.position = cells[12].transform.position;
 			LeanTween.move(touch, cells[8].transform.position, 1.0f).setLoopClamp();
-			q = 0;
+			moves = 0;
 		}
 	}
 
 	/// <summary>
-	/// Advances the hint pointer one scripted move per slide. q counts the moves made and a holds
-	/// the expected source cell per step, so a needs at least 46 entries. The first move off script
-	/// parks the pointer on the reset button, and later steps then never match until Reset sets q
-	/// back to 0.
+	/// Advances the hint pointer one scripted move per slide. moves counts the slides made and a
+	/// holds the expected source cell per step, so a needs at least 46 entries. The first move off
+	/// script parks the pointer on the reset button, and later steps then never match until Reset
+	/// sets moves back to 0.
 	/// </summary>
 	public void Tutorial() {
 		if (controller.tutorialAnimator.transform.localPosition.x == 0) {
-			q++;
+			moves++;
 			// Each branch comment gives the from-to cells of the move the pointer now shows.
-			if ((id == a[0]) && (q == 1)) {
+			if ((id == a[0]) && (moves == 1)) {
 				// 12-8
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[13].transform.position;
 				LeanTween.move(touch, cells[12].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[1]) && (q == 2)) {
+			} else if ((id == a[1]) && (moves == 2)) {
 				// 13-12
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[9].transform.position;
 				LeanTween.move(touch, cells[13].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[2]) && (q == 3)) {
+			} else if ((id == a[2]) && (moves == 3)) {
 				// 9-13
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[5].transform.position;
 				LeanTween.move(touch, cells[9].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[3]) && (q == 4)) {
+			} else if ((id == a[3]) && (moves == 4)) {
 				// 5-9
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[1].transform.position;
 				LeanTween.move(touch, cells[5].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[4]) && (q == 5)) {
+			} else if ((id == a[4]) && (moves == 5)) {
 				// 1-5
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[0].transform.position;
 				LeanTween.move(touch, cells[1].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[5]) && (q == 6)) {
+			} else if ((id == a[5]) && (moves == 6)) {
 				// 0-1
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[4].transform.position;
 				LeanTween.move(touch, cells[0].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[6]) && (q == 7)) {
+			} else if ((id == a[6]) && (moves == 7)) {
 				// 4-0
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[8].transform.position;
 				LeanTween.move(touch, cells[4].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[7]) && (q == 8)) {
+			} else if ((id == a[7]) && (moves == 8)) {
 				// 8-4
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[12].transform.position;
 				LeanTween.move(touch, cells[8].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[8]) && (q == 9)) {
+			} else if ((id == a[8]) && (moves == 9)) {
 				// 12-8
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[13].transform.position;
 				LeanTween.move(touch, cells[12].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[9]) && (q == 10)) {
+			} else if ((id == a[9]) && (moves == 10)) {
 				// 13-12
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[14].transform.position;
 				LeanTween.move(touch, cells[13].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[10]) && (q == 11)) {
+			} else if ((id == a[10]) && (moves == 11)) {
 				// 14-13
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[10].transform.position;
 				LeanTween.move(touch, cells[14].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[11]) && (q == 12)) {
+			} else if ((id == a[11]) && (moves == 12)) {
 				// 10-14
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[6].transform.position;
 				LeanTween.move(touch, cells[10].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[12]) && (q == 13)) {
+			} else if ((id == a[12]) && (moves == 13)) {
 				// 6-10
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[5].transform.position;
 				LeanTween.move(touch, cells[6].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[13]) && (q == 14)) {
+			} else if ((id == a[13]) && (moves == 14)) {
 				// 5-6
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[1].transform.position;
 				LeanTween.move(touch, cells[5].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[14]) && (q == 15)) {
+			} else if ((id == a[14]) && (moves == 15)) {
 				// 1-5
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[0].transform.position;
 				LeanTween.move(touch, cells[1].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[15]) && (q == 16)) {
+			} else if ((id == a[15]) && (moves == 16)) {
 				// 0-1
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[4].transform.position;
 				LeanTween.move(touch, cells[0].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[16]) && (q == 17)) {
+			} else if ((id == a[16]) && (moves == 17)) {
 				// 4-0
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[5].transform.position;
 				LeanTween.move(touch, cells[4].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[17]) && (q == 18)) {
+			} else if ((id == a[17]) && (moves == 18)) {
 				// 5-4
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[9].transform.position;
 				LeanTween.move(touch, cells[5].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[18]) && (q == 19)) {
+			} else if ((id == a[18]) && (moves == 19)) {
 				// 9-5
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[8].transform.position;
 				LeanTween.move(touch, cells[9].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[19]) && (q == 20)) {
+			} else if ((id == a[19]) && (moves == 20)) {
 				// 8-9
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[12].transform.position;
 				LeanTween.move(touch, cells[8].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[20]) && (q == 21)) {
+			} else if ((id == a[20]) && (moves == 21)) {
 				// 12-8
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[13].transform.position;
 				LeanTween.move(touch, cells[12].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[21]) && (q == 22)) {
+			} else if ((id == a[21]) && (moves == 22)) {
 				// 13-12
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[9].transform.position;
 				LeanTween.move(touch, cells[13].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[22]) && (q == 23)) {
+			} else if ((id == a[22]) && (moves == 23)) {
 				// 9-13
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[5].transform.position;
 				LeanTween.move(touch, cells[9].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[23]) && (q == 24)) {
+			} else if ((id == a[23]) && (moves == 24)) {
 				// 5-9
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[6].transform.position;
 				LeanTween.move(touch, cells[5].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[24]) && (q == 25)) {
+			} else if ((id == a[24]) && (moves == 25)) {
 				// 6-5
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[10].transform.position;
 				LeanTween.move(touch, cells[6].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[25]) && (q == 26)) {
+			} else if ((id == a[25]) && (moves == 26)) {
 				// 10-6
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[14].transform.position;
 				LeanTween.move(touch, cells[10].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[26]) && (q == 27)) {
+			} else if ((id == a[26]) && (moves == 27)) {
 				// 14-10
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[13].transform.position;
 				LeanTween.move(touch, cells[14].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[27]) && (q == 28)) {
+			} else if ((id == a[27]) && (moves == 28)) {
 				// 13-14
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[9].transform.position;
 				LeanTween.move(touch, cells[13].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[28]) && (q == 29)) {
+			} else if ((id == a[28]) && (moves == 29)) {
 				// 9-13
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[5].transform.position;
 				LeanTween.move(touch, cells[9].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[29]) && (q == 30)) {
+			} else if ((id == a[29]) && (moves == 30)) {
 				// 5-9
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[6].transform.position;
 				LeanTween.move(touch, cells[5].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[30]) && (q == 31)) {
+			} else if ((id == a[30]) && (moves == 31)) {
 				// 6-5
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[10].transform.position;
 				LeanTween.move(touch, cells[6].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[31]) && (q == 32)) {
+			} else if ((id == a[31]) && (moves == 32)) {
 				// 10-6
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[9].transform.position;
 				LeanTween.move(touch, cells[10].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[32]) && (q == 33)) {
+			} else if ((id == a[32]) && (moves == 33)) {
 				// 9-10
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[13].transform.position;
 				LeanTween.move(touch, cells[9].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[33]) && (q == 34)) {
+			} else if ((id == a[33]) && (moves == 34)) {
 				// 13-9
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[14].transform.position;
 				LeanTween.move(touch, cells[13].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[34]) && (q == 35)) {
+			} else if ((id == a[34]) && (moves == 35)) {
 				// 14-13
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[10].transform.position;
 				LeanTween.move(touch, cells[14].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[35]) && (q == 36)) {
+			} else if ((id == a[35]) && (moves == 36)) {
 				// 10-14
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[6].transform.position;
 				LeanTween.move(touch, cells[10].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[36]) && (q == 37)) {
+			} else if ((id == a[36]) && (moves == 37)) {
 				// 6-10
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[5].transform.position;
 				LeanTween.move(touch, cells[6].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[37]) && (q == 38)) {
+			} else if ((id == a[37]) && (moves == 38)) {
 				// 5-6
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[9].transform.position;
 				LeanTween.move(touch, cells[5].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[38]) && (q == 39)) {
+			} else if ((id == a[38]) && (moves == 39)) {
 				// 9-5
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[10].transform.position;
 				LeanTween.move(touch, cells[9].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[39]) && (q == 40)) {
+			} else if ((id == a[39]) && (moves == 40)) {
 				// 10-9
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[14].transform.position;
 				LeanTween.move(touch, cells[10].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[40]) && (q == 41)) {
+			} else if ((id == a[40]) && (moves == 41)) {
 				// 14-10
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[13].transform.position;
 				LeanTween.move(touch, cells[14].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[41]) && (q == 42)) {
+			} else if ((id == a[41]) && (moves == 42)) {
 				// 13-14
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[9].transform.position;
 				LeanTween.move(touch, cells[13].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[42]) && (q == 43)) {
+			} else if ((id == a[42]) && (moves == 43)) {
 				// 9-13
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[10].transform.position;
 				LeanTween.move(touch, cells[9].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[43]) && (q == 44)) {
+			} else if ((id == a[43]) && (moves == 44)) {
 				// 10-9
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[11].transform.position;
 				LeanTween.move(touch, cells[10].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[44]) && (q == 45)) {
+			} else if ((id == a[44]) && (moves == 45)) {
 				// 11-10
 				LeanTween.cancel(touch);
 				touch.transform.position = cells[15].transform.position;
 				LeanTween.move(touch, cells[11].transform.position, 1.0f).setLoopClamp();
-			} else if ((id == a[45]) && (q == 46)) {
+			} else if ((id == a[45]) && (moves == 46)) {
 				// 15-11
 				LeanTween.cancel(touch);
 				touch.SetActive(false);

@@ -7,7 +7,7 @@ public class Door028Water : MonoBehaviour
 {
     public ParticleSystem water;
     GameManager gameManager;
-    int i;
+    int pours;
     float alpha;
     public GameObject cup;
     public RoomController controller;
@@ -58,10 +58,10 @@ public class Door028Water : MonoBehaviour
     /// </summary>
     void Sound()
     {
-        if (i < 3)
+        if (pours < 3)
         {
             water.Play();
-            i++;
+            pours++;
             Invoke("Repeat", 1.17f);
         }
         else

@@ -12,7 +12,7 @@ public class Door040CellController : MonoBehaviour
 	private int x;	//ширина (номер столбца)
     private int y;	//высота (номер ряда)
     private int id;	//порядковый номер (сколько ячеек было пройдено от верха)
-	private int q;
+	private int moves;
 	
 	private GameManager gameManager;
 	
@@ -26,7 +26,7 @@ public class Door040CellController : MonoBehaviour
 	
 	public TutorialHelpGirlActivator beggar;
 	
-	private int w = 1;
+	private int movesOnScript = 1;
 
     private void Start()
     {
@@ -57,13 +57,13 @@ public class Door040CellController : MonoBehaviour
     }
 
     //Метод, проверящий определенную ячейку матрицы
-    public void CheckCell(int tempX, int tempY)
+    public void CheckCell(int offsetX, int offsetY)
     {
-        //проверяет, находится ли в матрице искомая ячейка (с учетом ее сдвига [tempX, tempY])
-        if ((x + tempX >= 0) && (x + tempX < FIELD_SIZE) && (y + tempY >= 0) && (y + tempY < FIELD_SIZE))
+        //проверяет, находится ли в матрице искомая ячейка (с учетом ее сдвига [offsetX, offsetY])
+        if ((x + offsetX >= 0) && (x + offsetX < FIELD_SIZE) && (y + offsetY >= 0) && (y + offsetY < FIELD_SIZE))
         {
             // Only a neighbour inside the 4x4 grid is tried. Swipes off the edge do nothing.
-            ExchangeItems(CoordsToId(x + tempX, y + tempY));
+            ExchangeItems(CoordsToId(x + offsetX, y + offsetY));
         }
     }
     
@@ -78,14 +78,14 @@ public class Door040CellController : MonoBehaviour
     /// Moves the item from cell id into the target only if the target is empty. An occupied target
     /// is ignored.
     /// </summary>
-    private void ExchangeItems(int currentCellId)
+    private void ExchangeItems(int targetCellId)
     {
         //если на целевой ячейке ничего не стоит, то данный элемент на ней встает
-        if (cells[currentCellId].currentElement == null)
+        if (cells[targetCellId].currentElement == null)
         {
 			Tutorial();
 			AudioSource.PlayClipAtPoint(gameManager.sndPushToInventory, Vector3.zero);
-			Vector3 moveTo = cells[currentCellId].transform.position;
+			Vector3 moveTo = cells[targetCellId].transform.position;
             
             // The cell references change at once, before the tween ends. CheckItems runs only
             // after the move animation finishes.
@@ -93,7 +93,7 @@ public class Door040CellController : MonoBehaviour
                 CheckItems();
             });
             //ставим текущую ячейку на целевую и убираем текущую ячейку
-            cells[currentCellId].currentElement = cells[id].currentElement;
+            cells[targetCellId].currentElement = cells[id].currentElement;
             cells[id].currentElement = null;
         }
     }
@@ -170,33 +170,32 @@ public class Door040CellController : MonoBehaviour
 	        LeanTween.cancel(touch);
 	        touch.transform.position = cells[9].transform.position;
 	        LeanTween.move(touch, cells[10].transform.position, 1f).setLoopClamp();
-	    	q = 0;
-	    	w = 1;
+	    	moves = 0;
+	    	movesOnScript = 1;
 		}
 	}
 	
 	//метод, запускающий туториал
 	public void Tutorial()
 	{
-		// a lists the expected source cell ids in order. q counts moves, and w counts the moves
-		// that followed the script without a mistake.
-		Vector3 localPosition = controller.tutorialAnimator.transform.localPosition;
-		if (localPosition.x == 0)
+		// a lists the expected source cell ids in order. moves counts the slides, and movesOnScript
+		// counts the moves that followed the script without a mistake.
+		if (controller.tutorialAnimator.transform.localPosition.x == 0)
 		{
-		    q++;
+		    moves++;
 			// The last scripted move, made on time, hides the hint.
-			if (id == a[a.Length-1] && q == a.Length) {
+			if (id == a[a.Length-1] && moves == a.Length) {
 				LeanTween.cancel(touch);
 				touch.SetActive(false);
 			}
-			else if (q <= a.Length && id == a[q-1]) {
+			else if (moves <= a.Length && id == a[moves-1]) {
 				// The hint advances only while every earlier move matched. Otherwise it points at
 				// the reset button.
-				if (q == w++)
+				if (moves == movesOnScript++)
 				{
 					LeanTween.cancel(touch);
-					touch.transform.position = cells[a[q]].transform.position;
-					LeanTween.move(touch, cells[a[q-1]].transform.position, 1f).setLoopClamp();
+					touch.transform.position = cells[a[moves]].transform.position;
+					LeanTween.move(touch, cells[a[moves-1]].transform.position, 1f).setLoopClamp();
 				}
 				else {
 					LeanTween.cancel(touch);
