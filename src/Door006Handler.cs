@@ -5,7 +5,7 @@ public class Door006Handler : MonoBehaviour
 	private GameManager gameManager;
 	public RoomController controller;
 	private float angle = 0;
-	private float prePos = 0;
+	private float previousAngle = 0;
 	private Vector3 mousePosition;
 	private bool isUsed;
 	public GameObject lift;
@@ -28,14 +28,14 @@ public class Door006Handler : MonoBehaviour
 		if (isUsed) {			
 			// Previous angle is kept so the lift drops only on frames when the handle actually
 			// turned.
-			prePos = transform.eulerAngles.z;			
+			previousAngle = transform.eulerAngles.z;			
 			mousePosition = Input.mousePosition;
 			mousePosition = Camera.main.ScreenToWorldPoint (mousePosition);
 			// Vector2.Angle is unsigned (0..180), so the sign comes from whether the pointer is
 			// above the pivot; 5 degrees is added either way.
 			angle = Vector2.Angle(Vector2.right, mousePosition - transform.position);
 			transform.eulerAngles = new Vector3 (0, 0, transform.position.y < mousePosition.y ?  angle + 5 : -angle + 5);
-			if (prePos != transform.eulerAngles.z) {
+			if (previousAngle != transform.eulerAngles.z) {
 				// Lowers the lift 2 units per second while turning, e.g. 0.5 units over 0.25 s.
 				lift.transform.localPosition = new Vector2 (0.35f, lift.transform.localPosition.y - 2 * Time.deltaTime);
 			}

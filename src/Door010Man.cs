@@ -32,20 +32,17 @@ public class Door010Man : MonoBehaviour
 		{
 		// Items are only accepted while GetDoorState returns 0; any other state ignores the click.
 		if(gameManager.GetDoorState()==0){
-				PickedItem m = gameManager.GetInventoryController ().GetActiveItem ();
-				if (m != null && m.name.Equals ("MugEntity")) {
+				PickedItem item = gameManager.GetInventoryController ().GetActiveItem ();
+				if (item != null && item.name.Equals ("MugEntity")) {
 						gameManager.GetInventoryController ().GetActiveCell().ExtractItem(true);
-						foreach (GameObject i in hide) {
-			// Copying the loop variable gives each completion delegate its own object to
-			// deactivate after its fade.
-			GameObject item=i;
-								LeanTween.alpha (i, 0f, 0.5f).setOnComplete (delegate() {
-										item.SetActive (false);
+						foreach (GameObject obj in hide) {
+								LeanTween.alpha (obj, 0f, 0.5f).setOnComplete (delegate() {
+										obj.SetActive (false);
 								});
 						}
 						manSleep.SetActive (true);
-						foreach (GameObject i in show) {
-								LeanTween.alpha (i, 1f, 0.6f);						
+						foreach (GameObject obj in show) {
+								LeanTween.alpha (obj, 1f, 0.6f);						
 						}
 						OpenThisDoor ();
 				}

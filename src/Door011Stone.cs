@@ -59,9 +59,9 @@ public class Door011Stone : MonoBehaviour
 	void MoveStone(){
 		// One random duration per cycle is shared by the up and down halves, so each stone bobs
 		// 0.1 up and back at its own pace.
-		float rand=Random.Range(1.5f,2.5f);
-		LeanTween.moveLocalY (gameObject, this.transform.localPosition.y + 0.1f,rand ).setEase (LeanTweenType.easeInOutQuad).setOnComplete (delegate() {
-			LeanTween.moveLocalY (gameObject, this.transform.localPosition.y - 0.1f,rand ).setEase (LeanTweenType.easeInOutQuad).setOnComplete (delegate() {
+		float duration=Random.Range(1.5f,2.5f);
+		LeanTween.moveLocalY (gameObject, this.transform.localPosition.y + 0.1f,duration ).setEase (LeanTweenType.easeInOutQuad).setOnComplete (delegate() {
+			LeanTween.moveLocalY (gameObject, this.transform.localPosition.y - 0.1f,duration ).setEase (LeanTweenType.easeInOutQuad).setOnComplete (delegate() {
 				Repeat ();
 			});
 		});

@@ -19,8 +19,8 @@ public class Door014Paddle : MonoBehaviour
 		public void ClickPaddle ()
 		{
 		if(gameManager.GetDoorState()==0){
-				PickedItem s = gameManager.GetInventoryController ().GetActiveItem ();
-				if (s != null && s.name.Equals ("StickItem")) {
+				PickedItem item = gameManager.GetInventoryController ().GetActiveItem ();
+				if (item != null && item.name.Equals ("StickItem")) {
 						gameManager.GetInventoryController ().GetActiveCell().ExtractItem(true);
 						AudioSource.PlayClipAtPoint (gameManager.sndTouch, Vector3.zero);
 						stick.SetActive (true);
@@ -36,7 +36,7 @@ public class Door014Paddle : MonoBehaviour
 					}else if(rope!=null){
 						controller.tutorialAnimator.SetInteger("State",rope.GetCurrentCelId (rope.currentCell));
 					}
-				} else if (s != null && s.name.Equals ("Rope")) {
+				} else if (item != null && item.name.Equals ("Rope")) {
 						// The rope only binds once the stick has been placed; until then it is
 						// kept.
 						if (stick.activeSelf) {

@@ -14,8 +14,8 @@ public class Door014Rope : MonoBehaviour
 		public void CutRope ()
 		{
 		if(gameManager.GetDoorState()==0){
-				PickedItem k = gameManager.GetInventoryController ().GetActiveItem ();
-				if (k != null && k.name.Equals ("Knife")) {
+				PickedItem item = gameManager.GetInventoryController ().GetActiveItem ();
+				if (item != null && item.name.Equals ("Knife")) {
 						gameManager.GetInventoryController ().GetActiveCell().ExtractItem(true);
 						AudioSource.PlayClipAtPoint (gameManager.sndTouch, Vector3.zero);
 						gameObject.GetComponent<tk2dSprite> ().SetSprite ("Cutted_rope");

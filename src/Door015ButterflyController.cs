@@ -13,11 +13,11 @@ public partial class Door015ButterflyController : MonoBehaviour
 		public List <int> secondList=new List<int> {6,1,2,5,8,10,4,9,3,7};
 		public List <int> playerList=new List<int> {0};
 		
-	public void ButtClickedOnLamp (string bCell)
+	public void ButtClickedOnLamp (string cell)
 	{
 		// An empty cell string adds 0, which never matches secondList and so always resets.
-		if(bCell!=""){
-				switch (bCell) {
+		if(cell!=""){
+				switch (cell) {
 				case "01":
 						playerList.Add (1);
 						break;

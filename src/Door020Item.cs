@@ -13,7 +13,7 @@ public class Door020Item : MonoBehaviour {
 
 	void Start() {
 		gameManager = GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>();
-		startPos = (Vector2)transform.localPosition;
+		startPos = transform.localPosition;
 	}
 
 	public void RestartPosition() {

@@ -96,7 +96,7 @@ public class Door024Lotus : MonoBehaviour {
 		if(currentValue.Length > validValue.Length){
 			currentValue = string.Empty;
 			DontRight();
-		} else if(validValue.Substring(0,currentValue.Length).Equals(currentValue).Equals(false)){
+		} else if(!validValue.Substring(0,currentValue.Length).Equals(currentValue)){
 			currentValue = string.Empty;
 			DontRight();
 		} else if(validValue.Equals(currentValue)){

@@ -65,10 +65,8 @@ public class Door039Goblin : MonoBehaviour {
 		LeanTween.rotateZ(goblinParts[0], 50f, 0.5f).setOnComplete(() => {
 
 			foreach(GameObject part in goblinParts){
-				// Copied per loop so each fade callback deactivates its own part.
-				GameObject part1 = part;
-				LeanTween.alpha(part1, 0f, 0.5f).setOnComplete(() => {
-					part1.SetActive(false);
+				LeanTween.alpha(part, 0f, 0.5f).setOnComplete(() => {
+					part.SetActive(false);
 				});
 			}
 
