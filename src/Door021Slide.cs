@@ -85,10 +85,10 @@ public class Door021Slide : tk2dUIBaseItemControl {
 	}
 
 	private Vector3 CalculateNewPos() {
-		Vector2 ScreenPos = uiItem.Touch.position;
+		Vector2 screenPos = uiItem.Touch.position;
 		Camera myCamera = tk2dUIManager.Instance.GetUICameraForControl(gameObject);
 		
-		Vector3 targetPos = myCamera.ScreenToWorldPoint(new Vector3(ScreenPos.x, ScreenPos.y, transform.position.z - myCamera.transform.position.z));
+		Vector3 targetPos = myCamera.ScreenToWorldPoint(new Vector3(screenPos.x, screenPos.y, transform.position.z - myCamera.transform.position.z));
 		targetPos.z = transform.position.z;
 		targetPos += offset;
 		

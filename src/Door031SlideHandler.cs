@@ -68,11 +68,11 @@ public class Door031SlideHandler : tk2dUIBaseItemControl
 
     Vector3 CalculateNewPos()
     {
-        Vector2 vec = uiItem.Touch.position;
+        Vector2 touchPos = uiItem.Touch.position;
         Camera cam = tk2dUIManager.Instance.GetUICameraForControl(gameObject);
         // The depth passed is the distance from the camera, so the screen point maps onto this
         // object's plane.
-        Vector3 newPos = cam.ScreenToWorldPoint(new Vector3(vec.x, vec.y, transform.position.z - cam.transform.position.z));
+        Vector3 newPos = cam.ScreenToWorldPoint(new Vector3(touchPos.x, touchPos.y, transform.position.z - cam.transform.position.z));
         newPos.z = transform.position.z;
         newPos += offset;
         return newPos;

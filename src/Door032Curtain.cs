@@ -70,10 +70,10 @@ public class Door032Curtain : tk2dUIBaseItemControl
 
     Vector3 CalculateNewPos()
     {
-        Vector2 vec = uiItem.Touch.position;
+        Vector2 touchPos = uiItem.Touch.position;
         Camera cam = tk2dUIManager.Instance.GetUICameraForControl(gameObject);
         // The world point is negated so that dragging one way shrinks the curtain.
-        Vector3 newPos = -cam.ScreenToWorldPoint(new Vector3(vec.x, vec.y, transform.position.z - cam.transform.position.z));
+        Vector3 newPos = -cam.ScreenToWorldPoint(new Vector3(touchPos.x, touchPos.y, transform.position.z - cam.transform.position.z));
         newPos.z = transform.position.z;
         newPos += offset;
         return newPos;

@@ -52,10 +52,10 @@ public class Door032SlideDecor : tk2dUIBaseItemControl
 	
 	void UpdateBtnPosition()
 	{
-		Vector3 v3 = CalculateNewPos();
-		v3.y = transform.position.y;
-		v3.z = transform.position.z;
-		transform.position = v3;
+		Vector3 newPos = CalculateNewPos();
+		newPos.y = transform.position.y;
+		newPos.z = transform.position.z;
+		transform.position = newPos;
 		
 		// Right side clamps at rightBorder, while crossing leftBorder completes the puzzle step
 		// instead of clamping.
@@ -84,18 +84,18 @@ public class Door032SlideDecor : tk2dUIBaseItemControl
 	
 	Vector3 CalculateNewPos()
 	{
-		Vector2 v2 = uiItem.Touch.position;
+		Vector2 touchPos = uiItem.Touch.position;
 		
 		Camera cam = tk2dUIManager.Instance.GetUICameraForControl(gameObject);
 		
 		// Depth is the z distance from camera to object, so the touch maps onto the object's own
 		// plane.
-		Vector3 v3 = cam.ScreenToWorldPoint(new Vector3(v2.x, v2.y, transform.position.z - cam.transform.position.z));
-		v3.z = transform.position.z;
+		Vector3 newPos = cam.ScreenToWorldPoint(new Vector3(touchPos.x, touchPos.y, transform.position.z - cam.transform.position.z));
+		newPos.z = transform.position.z;
 		
-		v3 += offset;
+		newPos += offset;
 		
-		return v3;
+		return newPos;
 	}
 	
 	public void ButtonDown()

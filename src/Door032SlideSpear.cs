@@ -49,11 +49,11 @@ public class Door032SlideSpear : tk2dUIBaseItemControl
 	
 	void UpdateBtnPosition()
 	{
-		Vector3 v3 = CalculateNewPos();
+		Vector3 newPos = CalculateNewPos();
 		// Only y follows the finger; x and z are held at their current local values.
-		v3.x = this.transform.localPosition.x;
-		v3.z = this.transform.localPosition.z;
-		this.transform.localPosition = v3;
+		newPos.x = this.transform.localPosition.x;
+		newPos.z = this.transform.localPosition.z;
+		this.transform.localPosition = newPos;
 		
 		// Lower stop at 0.65; anything above 1.5 ends the drag and tweens the spear up to 2.2.
 		if(this.transform.localPosition.y < 0.65f)
@@ -79,17 +79,17 @@ public class Door032SlideSpear : tk2dUIBaseItemControl
 	
 	Vector3 CalculateNewPos()
 	{
-		Vector2 v2 = uiItem.Touch.position;
+		Vector2 touchPos = uiItem.Touch.position;
 		
 		Camera cam = tk2dUIManager.Instance.GetUICameraForControl(gameObject);
 		
 		// Works from local positions, unlike the other slides, so offset and result are local too.
-		Vector3 v3 = cam.ScreenToWorldPoint(new Vector3(v2.x, v2.y, transform.localPosition.z - cam.transform.localPosition.z));
-		v3.z = transform.localPosition.z;
+		Vector3 newPos = cam.ScreenToWorldPoint(new Vector3(touchPos.x, touchPos.y, transform.localPosition.z - cam.transform.localPosition.z));
+		newPos.z = transform.localPosition.z;
 		
-		v3 += offset;
+		newPos += offset;
 		
-		return v3;
+		return newPos;
 	}
 	
 	public void ButtonDown()

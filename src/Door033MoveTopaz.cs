@@ -47,10 +47,10 @@ public class Door033MoveTopaz : tk2dUIBaseItemControl
 	
 	void UpdateBtnPosition()
 	{
-		Vector3 v3 = CalculateNewPos();
-		v3.y = transform.position.y;
-		v3.z = transform.position.z;
-		transform.position = v3;
+		Vector3 newPos = CalculateNewPos();
+		newPos.y = transform.position.y;
+		newPos.z = transform.position.z;
+		transform.position = newPos;
 		
 		// Left stop at -0.05; past 0.2 the drag ends and the piece tweens on to 0.5.
 		if(this.transform.localPosition.x < -0.05f)
@@ -69,16 +69,16 @@ public class Door033MoveTopaz : tk2dUIBaseItemControl
 	
 	Vector3 CalculateNewPos()
 	{
-		Vector2 v2 = uiItem.Touch.position;
+		Vector2 touchPos = uiItem.Touch.position;
 		
 		Camera cam = tk2dUIManager.Instance.GetUICameraForControl(gameObject);
 		
-		Vector3 v3 = cam.ScreenToWorldPoint(new Vector3(v2.x, v2.y, transform.position.z - cam.transform.position.z));
-		v3.z = transform.position.z;
+		Vector3 newPos = cam.ScreenToWorldPoint(new Vector3(touchPos.x, touchPos.y, transform.position.z - cam.transform.position.z));
+		newPos.z = transform.position.z;
 		
-		v3 += offset;
+		newPos += offset;
 		
-		return v3;
+		return newPos;
 	}
 	
 	public void ButtonDown()
